@@ -1,5 +1,4 @@
 using UnityEngine;
-using ValraLix;
 using DG.Tweening;
 
 /// <summary>
