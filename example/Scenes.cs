@@ -383,7 +383,8 @@ public static partial class Scenes
             button.At(0, i * 110);
             var cd = button.AddComponent<CDmanager>();
             cd.tool = tool;
-            cd.image = button.GetComponent<Image>();
+            cd.image = Img(tool + "CD", button, "CD");
+            cd.image.fillAmount = 0;
             count = Digits(button, tool + "Count", 2);
             if (i > 0) button.SetActive(false);
             return button;
