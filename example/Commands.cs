@@ -148,6 +148,8 @@ public class Commands
         foreach (var root in Engine.Roots) if (root.activeInHierarchy) Show(root.transform, 0);
     }
 
+    static string Number(float value) => (MathF.Round(value, 2) + 0f).ToString("0.00", CultureInfo.InvariantCulture);
+
     static void Show(Transform t, int depth)
     {
         var line = new string(' ', depth * 2) + t.name;
@@ -155,8 +157,8 @@ public class Commands
         if (image != null)
         {
             if (image.sprite != null) line += " sprite=" + image.sprite.name;
-            if (image.fillAmount != 1) line += " fill=" + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
-            if (image.color.a != 1) line += " alpha=" + image.color.a.ToString("0.00", CultureInfo.InvariantCulture);
+            if (image.fillAmount != 1) line += " fill=" + Number(image.fillAmount);
+            if (image.color.a != 1) line += " alpha=" + Number(image.color.a);
         }
         var text = t.GetComponent<TextMesh>();
         if (text != null) line += " text=\"" + text.text + "\"";

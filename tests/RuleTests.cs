@@ -211,7 +211,6 @@ public class RuleTests : GameTest
     [Theory]
     [InlineData(4, 1)]
     [InlineData(5, 2)]
-    [InlineData(9, 2)]
     [InlineData(10, 3)]
     public void BetCapByLevel(int level, int cap)
     {

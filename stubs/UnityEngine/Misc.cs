@@ -32,8 +32,7 @@ namespace UnityEngine
         /// <summary>Stand-in-only: the file the values are kept in between runs.</summary>
         public static string path = "playerprefs.prefs";
 
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out var v) ? v : defaultValue;
+        public static int GetInt(string key) => values.TryGetValue(key, out var v) ? v : 0;
         public static void SetInt(string key, int value) => values[key] = value;
 
         /// <summary>Stand-in-only: every saved value, by key.</summary>
@@ -64,7 +63,6 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 720;
         public static int height { get; set; } = 1280;
     }
 
@@ -122,7 +120,6 @@ namespace UnityEngine
         public Collision(GameObject other) { gameObject = other; }
         public GameObject gameObject { get; }
         public Transform transform => gameObject.transform;
-        public Collider collider => gameObject.GetComponent<Collider>();
     }
 
     public class Animator : Behaviour
