@@ -58,7 +58,7 @@ public class Commands
     static GameObject Active(string name)
     {
         var go = name == null ? null : GameObject.Find(name);
-        if (go == null) Say("no active object " + (name ?? "named"));
+        if (go == null) Say(name == null ? "name the object" : "no active object " + name);
         return go;
     }
 
