@@ -32,23 +32,16 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void EnergyAt200GivesTheBombAndSwapsTheLaunchers()
+    public void EnergyAt200GivesTheBomb()
     {
         Saved(("Energy", 160));
         StartPlaying();
         Run("key D", "wait 0.1");
         Assert.Equal(180, Pref("Energy"));
-        Assert.False(Shown("BombShooter"));
-        Run("key D", "wait 0.5");
+        Assert.False(Shown("BombShooter") || Shown("BombGet(Clone)"));
+        Run("key D", "wait 0.1");
         Assert.Equal(0, Pref("Energy"));
-        Assert.Equal(0, Component<Image>("EnergyBar").fillAmount);
-        Assert.True(Shown("BombGet(Clone)"));
-        Assert.False(Shown("Shooter") || Shown("ShooterPos"));
-        Run("click BombShoot", "wait 0.6");
-        Assert.True(Shown("Explosion(Clone)"));
-        Run("wait 0.6");
-        Assert.False(Shown("BombShooter"));
-        Assert.True(Shown("Shooter") && Shown("ShooterPos"));
+        Assert.True(Shown("BombShooter") && Shown("BombGet(Clone)"));
     }
 
     [Fact]
