@@ -34,7 +34,7 @@ namespace UnityEngine
         {
             if (obj == null) return;
             if (t <= 0) Engine.destroyQueue.Add(obj);
-            else Engine.After(t, false, obj, () => Engine.destroyQueue.Add(obj));
+            else Engine.After(t, obj, () => Engine.destroyQueue.Add(obj));
         }
 
         public static void DontDestroyOnLoad(Object obj)
@@ -75,11 +75,9 @@ namespace UnityEngine
 
         public bool CompareTag(string t) => tag == t;
 
-        public T AddComponent<T>() where T : Component, new() => (T)AddComponent(new T());
-
-        internal Component AddComponent(Component c)
+        public T AddComponent<T>() where T : Component, new()
         {
-            c.go = this;
+            var c = new T { go = this };
             components.Add(c);
             if (c is MonoBehaviour mb && activeInHierarchy && !Engine.building) Engine.Wake(mb);
             return c;
@@ -87,10 +85,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
 
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) =>
-            transform.Walk().Where(t => includeInactive || t.gameObject.activeInHierarchy)
-                .SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
+        public T[] GetComponentsInChildren<T>() =>
+            transform.Walk().Where(t => t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
 
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
@@ -113,7 +109,7 @@ namespace UnityEngine
         internal GameObject go;
         public GameObject gameObject => go;
         public Transform transform => go.transform;
-        public bool CompareTag(string t) => go.tag == t;
+        public bool CompareTag(string t) => go.CompareTag(t);
         public T GetComponent<T>() => go.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
     }
@@ -144,7 +140,7 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public void Invoke(string methodName, float time) => Engine.After(time, false, this, () => Engine.Call(this, methodName));
+        public void Invoke(string methodName, float time) => Engine.After(time, this, () => Engine.Call(this, methodName));
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
     }
@@ -180,15 +176,16 @@ namespace UnityEngine
             {
                 position = pos;
                 rotation = rot;
-                var ps = p is null ? Vector3.one : p.lossyScale;
-                localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+                localScale = Div(scale, p is null ? Vector3.one : p.lossyScale);
             }
             Engine.ActivationChanged(gameObject, was);
         }
 
+        // Divides by each component of s; a zero scale gives 0 rather than infinity.
+        static Vector3 Div(Vector3 v, Vector3 s) => new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         static float Div(float a, float b) => MathF.Abs(b) < 1e-6f ? 0 : a / b;
 
-        public Vector3 lossyScale => parentTransform is null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
+        internal Vector3 lossyScale => parentTransform is null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 
         public Vector3 position
         {
@@ -199,18 +196,13 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get => parentTransform is null ? localRot : parentTransform.rotation * localRot;
-            set => localRot = (parentTransform is null ? value.Normalized() : Quaternion.Inverse(parentTransform.rotation) * value.Normalized()).Normalized();
+            set => localRotation = parentTransform is null ? value : Quaternion.Inverse(parentTransform.rotation) * value.Normalized();
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
-        public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
-        public Vector3 InverseTransformPoint(Vector3 p)
-        {
-            var v = Quaternion.Inverse(rotation) * (p - position);
-            var s = lossyScale;
-            return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
-        }
+        internal Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
+        internal Vector3 InverseTransformPoint(Vector3 p) => Div(Quaternion.Inverse(rotation) * (p - position), lossyScale);
 
         public void Rotate(Vector3 eulers) => localRotation = localRot * Quaternion.Euler(eulers);
         public void Rotate(Vector3 axis, float angle) => localRotation = localRot * Quaternion.AngleAxis(angle, axis);

@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static bool building;
         static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
-        static readonly List<(float due, bool unscaled, Object owner, Action act)> timers = new List<(float, bool, Object, Action)>();
+        static readonly List<(float due, Object owner, Action act)> timers = new List<(float, Object, Action)>();
         static readonly List<(MonoBehaviour owner, IEnumerator routine)> routines = new List<(MonoBehaviour, IEnumerator)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int pendingScene = -1;
@@ -35,7 +35,7 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Roots => all.Where(g => g.transform.parent is null && !g.destroyed && !g.prefab).ToList();
 
-        internal static IEnumerable<GameObject> Live() => all.Where(g => g.activeInHierarchy).ToList();
+        internal static IEnumerable<GameObject> Live() => all.Where(g => g.activeInHierarchy);
 
         /// <summary>Drops every object, timer and input, as a fresh start of the program has them.</summary>
         public static void Reset()
@@ -43,7 +43,7 @@ namespace UnityEngine
             foreach (var g in all.ToList()) Kill(g);
             all.Clear(); timers.Clear(); routines.Clear(); destroyQueue.Clear(); errors.Clear(); keys.Clear();
             mouseHeld = mouseUp = false; pendingScene = -1; loading = null;
-            Time.timeScale = 1; Time.frameCount = 0; Time.time = Time.unscaledTime = 0;
+            Time.timeScale = 1; Time.frameCount = 0; Time.time = 0;
             Application.targetFrameRate = -1;
         }
 
@@ -66,19 +66,18 @@ namespace UnityEngine
             return loading;
         }
 
+        static float FrameRate => Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
+
         public static void Run(float seconds)
         {
-            float fr = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
-            for (int i = 0, n = Math.Max(1, (int)MathF.Round(seconds * fr)); i < n; i++) Frame();
+            for (int i = 0, n = Math.Max(1, (int)MathF.Round(seconds * FrameRate)); i < n; i++) Frame();
         }
 
         public static void Frame()
         {
-            float fr = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
-            Time.unscaledDeltaTime = 1f / fr;
+            Time.unscaledDeltaTime = 1f / FrameRate;
             Time.deltaTime = Time.unscaledDeltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += Time.unscaledDeltaTime;
             Time.frameCount++;
 
             foreach (var mb in Behaviours())
@@ -89,7 +88,7 @@ namespace UnityEngine
             foreach (var t in timers.ToList())
             {
                 if (!timers.Contains(t)) continue;
-                if ((t.unscaled ? Time.unscaledTime : Time.time) + 1e-4f < t.due) continue;
+                if (Time.time + 1e-4f < t.due) continue;
                 timers.Remove(t);
                 if (t.owner == null) continue;
                 Guard(t.act);
@@ -123,12 +122,12 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours() =>
             all.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>().ToList()).ToList();
 
-        internal static void After(float seconds, bool unscaled, Object owner, Action act) =>
-            timers.Add(((unscaled ? Time.unscaledTime : Time.time) + seconds, unscaled, owner, act));
+        // Runs act after that many scaled seconds, unless owner is destroyed by then.
+        internal static void After(float seconds, Object owner, Action act) => timers.Add((Time.time + seconds, owner, act));
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            if (Guard(() => { if (routine.MoveNext()) routines.Add((owner, routine)); })) { }
+            Guard(() => { if (routine.MoveNext()) routines.Add((owner, routine)); });
             return new Coroutine();
         }
 
@@ -299,11 +298,9 @@ namespace UnityEngine
             for (var t = from.GetType(); t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (t == typeof(MonoBehaviour) || f.IsInitOnly) continue;
-                    if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (t == typeof(MonoBehaviour) || f.IsInitOnly || !engineType && !f.IsPublic) continue;
                     var ft = f.FieldType;
-                    bool serializable = engineType || ft.IsPrimitive || ft.IsEnum || ft == typeof(string) || ft.IsValueType
-                        || typeof(Object).IsAssignableFrom(ft) || ft.IsArray;
+                    bool serializable = engineType || ft.IsValueType || ft == typeof(string) || typeof(Object).IsAssignableFrom(ft) || ft.IsArray;
                     if (serializable) f.SetValue(to, Remap(f.GetValue(from), map));
                 }
         }
@@ -320,7 +317,4 @@ namespace UnityEngine
             return v;
         }
     }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1;
     }
@@ -130,7 +129,7 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             foreach (var e in events.Where(e => e.trigger == name))
-                Engine.After(e.seconds, false, gameObject, () => gameObject.SendMessage(e.method));
+                Engine.After(e.seconds, gameObject, () => gameObject.SendMessage(e.method));
         }
     }
 
