@@ -40,8 +40,8 @@ public class Commands
                 if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var s) && s >= 0) Engine.Run(s);
                 else Say("wait takes a number of seconds");
                 break;
-            case "hit": Hit(arg, "Gold"); break;
-            case "bomb": Hit(arg, "Bomb"); break;
+            case "hit": Hit(arg, InFlight().FirstOrDefault(), "no coin in flight"); break;
+            case "bomb": Hit(arg, GameObject.FindGameObjectWithTag("Bomb"), "no explosion"); break;
             case "land": ContactAll(InFlight(), GameObject.FindGameObjectWithTag("Floor"), "the floor"); break;
             case "fall": ContactAll(OnBoard(), GameObject.FindGameObjectWithTag("GoldGetTrigger"), "the front collector"); break;
             case "drain": ContactAll(OnBoard(), Find<DesTrigger>()?.gameObject, "the side drain"); break;
@@ -62,10 +62,19 @@ public class Commands
         return go;
     }
 
+    // The control on the active object NAME; says so when there is none.
+    static T Control<T>(string name, string kind) where T : Component
+    {
+        var go = Active(name);
+        var control = go?.GetComponent<T>();
+        if (go != null && control == null) Say(name + " is not a " + kind);
+        return control;
+    }
+
     void Click(string name, bool hold)
     {
-        var button = Active(name)?.GetComponent<Button>();
-        if (button == null) { if (GameObject.Find(name ?? "") != null) Say(name + " is not a button"); return; }
+        var button = Control<Button>(name, "button");
+        if (button == null) return;
         Engine.mouseHeld = true;
         if (hold) { button.onClick.Invoke(); Engine.Frame(); return; }
         Engine.Frame();
@@ -77,8 +86,8 @@ public class Commands
 
     static void Toggle(string name)
     {
-        var toggle = Active(name)?.GetComponent<UnityEngine.UI.Toggle>();
-        if (toggle == null) { if (GameObject.Find(name ?? "") != null) Say(name + " is not a toggle"); return; }
+        var toggle = Control<UnityEngine.UI.Toggle>(name, "toggle");
+        if (toggle == null) return;
         toggle.isOn = true;
         Engine.Frame();
     }
@@ -95,27 +104,22 @@ public class Commands
 
     static IEnumerable<GameObject> Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
 
-    IEnumerable<GameObject> InFlight()
-    {
-        touched.RemoveWhere(g => g == null || !g.activeInHierarchy);
-        return Tagged("Gold").Where(g => g.GetComponent<Gold>() is Gold c && c.isShot && !c.isFall && !touched.Contains(g)).ToList();
-    }
+    IEnumerable<GameObject> InFlight() =>
+        Tagged("Gold").Where(g => g.GetComponent<Gold>() is Gold c && c.isShot && !c.isFall && !touched.Contains(g));
 
-    static IEnumerable<GameObject> OnBoard() => Tagged("Gold").Concat(Tagged("Gift")).ToList();
+    static IEnumerable<GameObject> OnBoard() => Tagged("Gold").Concat(Tagged("Gift"));
 
-    void Hit(string slot, string what)
+    void Hit(string slot, GameObject other, string none)
     {
         var spawn = Find<MonsterSpawn>();
         if (spawn == null || !int.TryParse(slot, out var i) || i < 0 || i >= spawn.monsterPos.Length) { Say("no slot " + slot); return; }
         var slotTransform = spawn.monsterPos[i].transform;
         var monster = slotTransform.childCount > 0 ? slotTransform.GetChild(0).gameObject : null;
         if (monster == null || !monster.activeInHierarchy) { Say("no monster in slot " + slot); return; }
-        var other = what == "Gold" ? InFlight().FirstOrDefault() : GameObject.FindGameObjectWithTag("Bomb");
-        if (other == null) { Say(what == "Gold" ? "no coin in flight" : "no explosion"); return; }
+        if (other == null) { Say(none); return; }
         touched.Add(other);
         Engine.Contact(other, monster);
         Engine.Frame();
-        touched.RemoveWhere(g => g == null || !g.activeInHierarchy);
     }
 
     void ContactAll(IEnumerable<GameObject> objects, GameObject target, string where)
@@ -130,6 +134,7 @@ public class Commands
             Engine.Contact(g, target);
         }
         Engine.Frame();
+        // Only the collector and the drain put coins away; a coin fired again is in flight anew.
         touched.RemoveWhere(g => g == null || !g.activeInHierarchy);
     }
 
