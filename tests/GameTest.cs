@@ -21,6 +21,12 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Console.SetOut(output);
+        Restart();
+    }
+
+    /// <summary>A new run of the program: no objects, tweens or timers, and the static flags as a fresh process has them.</summary>
+    protected static void Restart()
+    {
         DOTween.KillAll();
         Engine.Reset();
         PublicData.pause = false;
@@ -68,6 +74,9 @@ public abstract class GameTest : IDisposable
     protected static int Pref(string key) => PlayerPrefs.GetInt(key);
     protected static bool Shown(string name) => GameObject.Find(name) != null;
     protected static T Component<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+    protected static string Sprite(string name) => Component<UnityEngine.UI.Image>(name).sprite.name;
+    /// <summary>The HP label, "HP/Max", of the monster in a ring slot.</summary>
+    protected static string Label(int slot) => GameObject.Find("Slot" + slot).transform.GetChild(0).GetComponentsInChildren<TextMesh>()[0].text;
     protected string Requests => string.Join(" ", output.ToString().Split('\n').Where(l => l.StartsWith("android: saveParam ")).Select(l => l.Substring(19).Trim()));
 
     public void Dispose()

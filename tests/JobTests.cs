@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -10,23 +9,13 @@ using Xunit;
 /// <summary>One test for each job of /work/shared/jobs.md, played through the start program's commands.</summary>
 public class JobTests : GameTest
 {
-    static string Sprite(string name) => Component<Image>(name).sprite.name;
     static string Digits(string prefix, int from, int to) => string.Concat(Enumerable.Range(from, to - from + 1).Select(i => Sprite(prefix + i)));
     static float Alpha(string name) => Component<Image>(name).color.a;
     static float Fill(string name) => Component<Image>(name).fillAmount;
     static Transform Of(string name) => GameObject.Find(name).transform;
     static int Count(string name) => Engine.Roots.Sum(r => r.GetComponentsInChildren<Transform>().Count(t => t.name == name));
     static GameObject MonsterIn(int slot) => Of("Slot" + slot).childCount > 0 ? Of("Slot" + slot).GetChild(0).gameObject : null;
-    static string Label(int slot) => MonsterIn(slot).GetComponentsInChildren<TextMesh>()[0].text;
     static List<Gold> Coins() => GameObject.FindGameObjectsWithTag("Gold").Select(g => g.GetComponent<Gold>()).Where(c => c.isShot).ToList();
-
-    // A new run of the program: the engine, the tweens and the flag a fresh process starts with.
-    static void Restart()
-    {
-        DOTween.KillAll();
-        Engine.Reset();
-        PublicData.canSetEnterCount = true;
-    }
 
     [Fact]
     public void Job01_Start_LoadingBarClimbsThenTitleOpens()

@@ -7,8 +7,6 @@ using Xunit;
 /// <summary>The rules and branches the jobs rest on, one group of related cases a test.</summary>
 public class RuleTests : GameTest
 {
-    static string Label(int slot) => GameObject.Find("Slot" + slot).transform.GetChild(0).GetComponentsInChildren<TextMesh>().First().text;
-    static string Sprite(string name) => Component<Image>(name).sprite.name;
     static int Gifts(string name) => GameObject.FindGameObjectsWithTag("Gift").Count(g => g.name == name + "(Clone)");
 
     // One coin: the launcher's timer is past its interval, so a press fires exactly one.
