@@ -29,12 +29,10 @@ public class ShowLevelBonus : MonoBehaviour {
             image[0].sprite = sprite[level / 10];
             image[1].sprite = sprite[level % 10];
         }
-        // The sequence runs about 1.5 time + 3.3 s before ShowBonus, but the Invoke at 2 s usually
-        // fires it first.
         Sequence s = DOTween.Sequence();
         Tweener ani1 = transform.DOScale(Vector3.one * 1.2f, time);
         Tweener ani2 = transform.DOScale(Vector3.one, time / 2);
-        Tweener ani3 = transform.DOScale(Vector3.zero, 0.3f).OnComplete(ShowBonus);
+        Tweener ani3 = transform.DOScale(Vector3.zero, 0.3f);
         s.Append(ani1);
         s.Append(ani2);
         s.AppendInterval(3f);
@@ -42,10 +40,6 @@ public class ShowLevelBonus : MonoBehaviour {
         Invoke("ShowBonus", 2f);
     }
 
-    /// <summary>
-    /// Can run twice, once from the Invoke and once from the sequence; both calls set the same
-    /// states.
-    /// </summary>
     void ShowBonus()
     {
         gameObject.SetActive(false);

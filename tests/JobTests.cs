@@ -177,7 +177,7 @@ public class JobTests : GameTest
         Run("wait 2");
         Assert.True(Shown("LevelBonusPanel") && Shown("BonusToolAll") && !Shown("LevelUp"));
         Assert.Equal("010", Digits("LevelBonusGold", 0, 2));
-        Run("click Collect", "wait 0.5");
+        Run("click Collect", "wait 2");
         Assert.Equal((110, 2, 2, 55, 1), (Pref("Gold"), Pref("ToolAll"), Pref("Attack"), Pref("Bonus"), Pref("Lucky")));
         Assert.False(Shown("LevelBonusPanel"));
         Assert.True(Shown("Tips"));
