@@ -364,10 +364,6 @@ public static partial class Scenes
         var icons = Obj("IconPanel", playPanel);
         icons.AddComponent<IconManager>().slider = energyBar;
 
-        var stagePanel = Img("StagePanel", playPanel).gameObject.At(0, 500);
-        var showStage = stagePanel.AddComponent<ShowStage>();
-        showStage.image = Digits(stagePanel, "Stage", 3);
-        showStage.sprite = digits;
         var stageCount = Img("StageCount", playPanel).gameObject.At(0, 200);
         var levelCount = stageCount.AddComponent<ShowLevelCount>();
         levelCount.image = Digits(stageCount, "StageCount", 3);
@@ -609,6 +605,10 @@ public static partial class Scenes
 
         var passBg = PanelA("PassPanel", ui, out var passPanel);
         Btn("NextLevel", passBg.gameObject, () => spawn.NextLevel()).At(0, -200);
+        var stagePanel = Img("StagePanel", passBg.gameObject).gameObject.At(0, 100);
+        var showStage = stagePanel.AddComponent<ShowStage>();
+        showStage.image = Digits(stagePanel, "Stage", 3);
+        showStage.sprite = digits;
         spawn.passPanel = passPanel;
         spawn.passPanelBg = passBg.gameObject;
 

@@ -202,6 +202,7 @@ public class JobTests : GameTest
         Assert.True(Shown("PassEffect") && Shown("KOBonus") && Shown("AllEffect") && !Shown("PassPanel"));
         Run("wait 6");
         Assert.True(Shown("PassPanel"));
+        Assert.Equal("02", Digits("Stage", 0, 1));
         Assert.Equal("3 6 20002 6 30002", Requests);
         Run("click NextLevel", "wait 1");
         Assert.Equal(2, Pref("Index"));
@@ -211,6 +212,9 @@ public class JobTests : GameTest
         Assert.Equal("3", Sprite("StageCount0"));
         Assert.True(Alpha("StageCount0") < 1f);
         Assert.Equal("3 6 20002 6 30002 20003", Requests);
+        Run("press Shoot", "wait 0.1", "release", "hit 0", "wait 14");
+        Assert.True(Shown("PassPanel"));
+        Assert.Equal("03", Digits("Stage", 0, 1));
     }
 
     [Fact]
@@ -450,7 +454,7 @@ public class JobTests : GameTest
         Assert.Equal("100000", Digits("Gold6_", 0, 5));
         Assert.True(Component<Canvas>("GoldValue6").overrideSorting);
         Assert.Equal(10, Component<Canvas>("GoldValue6").sortingOrder);
-        Assert.Equal(("345", "12", "07", "42", "Bet1"), (Digits("Diamond", 0, 2), Digits("Level", 1, 2), Digits("AllCount", 0, 1), Digits("Stage", 0, 1), Sprite("BetValue")));
+        Assert.Equal(("345", "12", "07", "Bet1"), (Digits("Diamond", 0, 2), Digits("Level", 1, 2), Digits("AllCount", 0, 1), Sprite("BetValue")));
         Assert.False(Shown("Level0"));
         Assert.Equal((0.5f, 0.75f), (Fill("ExpBar"), Fill("EnergyBar")));
         Run("press Shoot", "wait 0.1", "release");
