@@ -85,7 +85,7 @@ namespace DG.Tweening
 
     public sealed class Tweener : Tween
     {
-        readonly UnityEngine.Object target;
+        internal readonly UnityEngine.Object target;
         readonly float duration;
         readonly Func<Action<float>> setup;
         Action<float> apply;
@@ -201,6 +201,12 @@ namespace DG.Tweening
         {
             foreach (var t in live) t.KillSilently();
             live.Clear();
+        }
+
+        internal static void Kill(UnityEngine.Object target)
+        {
+            foreach (var t in live)
+                if (t.owner == null && t is Tweener w && ReferenceEquals(w.target, target)) t.KillSilently();
         }
 
         internal static T Add<T>(T t) where T : Tween

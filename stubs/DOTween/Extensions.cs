@@ -49,6 +49,8 @@ namespace DG.Tweening
         static Vector3 Lerp(Vector3 a, Vector3 b, float e) => e == 1 ? b : e == 0 ? a : a + (b - a) * e;
         static float Lerp(float a, float b, float e) => e == 1 ? b : e == 0 ? a : a + (b - a) * e;
 
+        public static void DOKill(this Component target) => DOTween.Kill(target);
+
         public static Tweener DOScale(this Transform tr, Vector3 end, float duration) =>
             Make(tr, duration, () => { var from = tr.localScale; return e => tr.localScale = Lerp(from, end, e); });
 

@@ -23,6 +23,7 @@ namespace UnityEngine
 
         /// <summary>Keys held during the next frame; cleared after it.</summary>
         public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> keysBefore = new HashSet<KeyCode>();
         /// <summary>The finger is down; mouseUp is true for the one frame it lifts.</summary>
         public static bool mouseHeld, mouseUp;
         /// <summary>Errors the engine caught in scripts, as Unity logs them and goes on.</summary>
@@ -41,7 +42,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in all.ToList()) Kill(g);
-            all.Clear(); timers.Clear(); routines.Clear(); destroyQueue.Clear(); errors.Clear(); keys.Clear();
+            all.Clear(); timers.Clear(); routines.Clear(); destroyQueue.Clear(); errors.Clear(); keys.Clear(); keysBefore.Clear();
             mouseHeld = mouseUp = false; pendingScene = -1; loading = null;
             Time.timeScale = 1; Time.frameCount = 0; Time.time = 0;
             Application.targetFrameRate = -1;
@@ -111,6 +112,8 @@ namespace UnityEngine
             }
             if (pendingScene >= 0) { int s = pendingScene; pendingScene = -1; LoadScene(s); }
 
+            keysBefore.Clear();
+            keysBefore.UnionWith(keys);
             keys.Clear();
             mouseUp = false;
         }

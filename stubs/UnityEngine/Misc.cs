@@ -20,6 +20,7 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKey(KeyCode key) => Engine.keys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => Engine.keys.Contains(key) && !Engine.keysBefore.Contains(key);
         public static bool GetMouseButton(int button) => button == 0 && Engine.mouseHeld;
         public static bool GetMouseButtonUp(int button) => button == 0 && Engine.mouseUp;
     }
@@ -89,9 +90,10 @@ namespace UnityEngine
     }
 
     /// <summary>The Android app around the game: its requests are printed, nothing is shown.</summary>
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         public AndroidJavaClass(string className) { }
+        public void Dispose() { }
         public void CallStatic(string methodName, params object[] args) =>
             Console.WriteLine("android: " + string.Join(" ", new object[] { methodName }.Concat(args)));
     }
