@@ -7,7 +7,9 @@ public class AttributeValue : MonoBehaviour {
     public Image slider;
     public Image[] image;
     public Sprite[] sprite;
+    private Vector3[] pos;
 	void Start () {
+        pos = new Vector3[] { image[1].transform.localPosition, image[2].transform.localPosition };
         ShowAttributes();
 	}
 	
@@ -21,8 +23,12 @@ public class AttributeValue : MonoBehaviour {
     /// </summary>
     void ShowAttributes() {
         if (attribute == "Bonus") {
-            // Bonus values below 100 hide the hundreds digit and shift the other two digits left.
+            // Bonus values below 100 hide the hundreds digit and shift the other two digits left;
+            // from 100 they are shown again at their own places.
             if (PlayerPrefs.GetInt(attribute) >= 100) {
+                image[0].gameObject.SetActive(true);
+                image[1].transform.localPosition = pos[0];
+                image[2].transform.localPosition = pos[1];
                 image[0].sprite = sprite[PlayerPrefs.GetInt(attribute) / 100];
                 image[1].sprite = sprite[PlayerPrefs.GetInt(attribute) % 100 / 10];
                 image[2].sprite = sprite[PlayerPrefs.GetInt(attribute) % 10];

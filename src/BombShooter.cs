@@ -41,7 +41,7 @@ public class BombShooter : MonoBehaviour
         bomb.SetActive(false);
         // The explosion spawns where the bomb stopped, before the bomb is put back at its rest
         // spot.
-        Instantiate(explosion, bomb.transform.position, new Quaternion(90f, 0f, 0f, 0f));
+        Instantiate(explosion, bomb.transform.position, Quaternion.Euler(90f, 0f, 0f));
         bomb.transform.localPosition = new Vector3(0f, 0.0077f, 0.017f);
         // Turning this object off and the normal shooter on waits until the move back is done.
         transform.DOMove(orinigalPos, 0.5f).OnComplete(ShowShooter);

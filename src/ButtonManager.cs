@@ -106,11 +106,11 @@ public class ButtonManager : MonoBehaviour
         }
 
         // The offline bonus is offered only to players with under 100 gold. The stored day or hour
-        // must be earlier than now. Day of month is compared, not the full date: a stored 31
-        // against today's 1 does not count as earlier.
+        // must be earlier than now. The day is counted from the start of the calendar, so a new
+        // month or year still counts as a later day.
         if (PlayerPrefs.GetInt("Gold") < 100)
         {
-            if (PlayerPrefs.GetInt("BonusDay") < DateTime.Now.Day)
+            if (PlayerPrefs.GetInt("BonusDay") < (DateTime.Now - DateTime.MinValue).Days)
             {
                 offLineBonus.SetActive(true);
             }
@@ -122,7 +122,7 @@ public class ButtonManager : MonoBehaviour
         // These are always overwritten after the check, so the next launch compares against this
         // session.
         PlayerPrefs.SetInt("BonusHour", DateTime.Now.Hour);
-        PlayerPrefs.SetInt("BonusDay", DateTime.Now.Day);
+        PlayerPrefs.SetInt("BonusDay", (DateTime.Now - DateTime.MinValue).Days);
 
         // 30 fps is set on every Awake of this component.
         Application.targetFrameRate = 30;
@@ -130,9 +130,8 @@ public class ButtonManager : MonoBehaviour
 
     void Update()
     {
-        // GetKey is true on every frame the key is held, so Pause or the exit dialog can fire on
-        // each frame.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so a held key acts once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (playPanel.activeSelf)
             {
@@ -143,7 +142,7 @@ public class ButtonManager : MonoBehaviour
                 // The bonus time is saved before the exit dialog, so a later launch measures from
                 // here.
                 PlayerPrefs.SetInt("BonusHour", DateTime.Now.Hour);
-                PlayerPrefs.SetInt("BonusDay", DateTime.Now.Day);
+                PlayerPrefs.SetInt("BonusDay", (DateTime.Now - DateTime.MinValue).Days);
                 SystemPorting.openExitDialog();
             }
         }
@@ -666,8 +665,8 @@ public class ButtonManager : MonoBehaviour
                 PublicData.AddDiamond(-40);
                 PlayerPrefs.SetInt("Lucky", PlayerPrefs.GetInt("Lucky") + 5);
                 PlayerPrefs.SetInt("LuckyBuy", PlayerPrefs.GetInt("LuckyBuy") + 1);
-                attributeAdd1.SetActive(true);
-                attributeAdd2.SetActive(false);
+                attributeAdd1.SetActive(false);
+                attributeAdd2.SetActive(true);
             }
             else
             {

@@ -32,12 +32,12 @@ public class DaliyLogIn : MonoBehaviour
             PlayerPrefs.SetInt("ToolTime", 1);
             PlayerPrefs.SetInt("ToolMeteor", 1);
         }
-        // On a new calendar year, Day is reset to 0, so the day-of-year comparison below still
-        // works across January 1st.
+        // On a new calendar year, Day is moved back by the length of the last year, so the
+        // day-of-year comparison below still works across January 1st.
         if (PlayerPrefs.GetInt("Year") < System.DateTime.Now.Year)
         {
             PlayerPrefs.SetInt("Year", System.DateTime.Now.Year);
-            PlayerPrefs.SetInt("Day", 0);
+            PlayerPrefs.SetInt("Day", PlayerPrefs.GetInt("Day") - (System.DateTime.IsLeapYear(System.DateTime.Now.Year - 1) ? 366 : 365));
         }
         
 

@@ -84,7 +84,8 @@ public class GoldRecover : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs once a second from a chained one-second interval; each call schedules the next.
+	/// Runs once a second from a chained one-second interval; each call before 0:00 schedules the
+	/// next.
 	/// </summary>
 	void Timer(){
 
@@ -100,6 +101,7 @@ public class GoldRecover : MonoBehaviour {
 			second = 0;
 			s.Kill (false);
 			goldRecover.enabled = false;
+			return;
 		}
 
 		s = DOTween.Sequence ();

@@ -12,9 +12,14 @@ public class GoldRecoverTipAni : MonoBehaviour
 
     private void OnEnable()
     {
-        // In and Out chain through OnComplete, looping a one-second fade cycle for as long as it
-        // runs.
+        // In and Out chain through OnComplete, looping a one-second fade cycle until OnDisable
+        // kills it.
         Out();
+    }
+
+    private void OnDisable()
+    {
+        image.DOKill();
     }
 
     void In()

@@ -16,6 +16,7 @@ public class LevelBonusGoldValue : MonoBehaviour {
             image[1].sprite = sprite[goldValue % 100 / 10];
             image[2].sprite = sprite[goldValue % 10];
         } else {
+            image[3].gameObject.SetActive(true);
             image[0].sprite = sprite[goldValue / 1000];
             image[1].sprite = sprite[goldValue % 1000 / 100];
             image[2].sprite = sprite[goldValue % 100 / 10];

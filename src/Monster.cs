@@ -139,6 +139,8 @@ public class Monster : MonoBehaviour {
                                 canShowDiedEffect = false;
                                 Instantiate(bossDiedEffect, transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
                             }
+                            // A hit sound still on would keep the death clip out, so it is cut first.
+                            audioSource.enabled = false;
                             if (!audioSource.enabled) {
                                 Sequence s = DOTween.Sequence();
                                 audioSource.clip = died;
@@ -149,6 +151,8 @@ public class Monster : MonoBehaviour {
                             this.HPValue = 0;
                             ani.SetTrigger("Died");
                             this.text.text = HPValue + "/" + HPMax;
+                            // A hit sound still on would keep the death clip out, so it is cut first.
+                            audioSource.enabled = false;
                             if (!audioSource.enabled) {
                                 Sequence s = DOTween.Sequence();
                                 audioSource.clip = died;
@@ -273,11 +277,9 @@ public class Monster : MonoBehaviour {
         PublicData.AddEnergy(10);
         PublicData.AddExp(PlayerPrefs.GetInt("Index") * 2 + 10);
         x = PlayerPrefs.GetInt("Gold");
-        // A Gold value of exactly 50 fails both of the first two tests, so it falls to the 0..4999
-        // range.
         if (x < 50) {
             giftBoxFall = Random.Range(0, 1000);
-        } else if (x > 50 && x < 5000) {
+        } else if (x >= 50 && x < 5000) {
             giftBoxFall = Random.Range(0, 3000);
         } else {
             giftBoxFall = Random.Range(0, 5000);

@@ -41,8 +41,8 @@ public class Shooter : MonoBehaviour {
         if (Time.frameCount % 10 == 0) {
             Resources.UnloadUnusedAssets();
         }
-        // The pool is refilled with 10 new coins whenever it runs empty. Coins are never pushed
-        // back onto it here.
+        // The pool is refilled with 10 new coins whenever it runs empty. Only a coin the player
+        // could not pay for is pushed back onto it here.
         if (goldPool.Count <= 0) {
             AddGoldInPool();
         }
@@ -52,6 +52,9 @@ public class Shooter : MonoBehaviour {
             if (goldPool.Count > 0) {
                 GameObject go = goldPool.Pop();
                 GoldInitialize(go);
+                if (!go.activeSelf) {
+                    goldPool.Push(go);
+                }
                 timer = 0f;
             }
         }
@@ -90,8 +93,8 @@ public class Shooter : MonoBehaviour {
     }
 
     /// <summary>
-    /// The coin is popped before the gold check. If the player cannot pay, the coin is neither
-    /// shown nor returned to the pool.
+    /// The coin is popped before the gold check. If the player cannot pay, the coin is not shown
+    /// and Update returns it to the pool.
     /// </summary>
     void GoldInitialize(GameObject go) {
         go.GetComponent<Rigidbody>().velocity = Vector3.zero;

@@ -16,6 +16,11 @@ public class ShooterLight : MonoBehaviour
     {
         In();
     }
+    private void OnDisable()
+    {
+        transform.DOKill();
+        image.DOKill();
+    }
     /// <summary>
     /// Scale and fade share one duration, so the fade's OnComplete alone switches halves; endPos
     /// multiplies the unit scale.

@@ -10,7 +10,9 @@ public class ShowLevelBonus : MonoBehaviour {
     public Image[] image;
     public Sprite[] sprite;
     int level;
+    Sequence s;
     void OnEnable () {
+        s.Kill();
         level = PlayerPrefs.GetInt("Level");
         // One digit below 10; otherwise tens and ones, so levels from 100 up would index past
         // sprite 9.
@@ -29,7 +31,7 @@ public class ShowLevelBonus : MonoBehaviour {
             image[0].sprite = sprite[level / 10];
             image[1].sprite = sprite[level % 10];
         }
-        Sequence s = DOTween.Sequence();
+        s = DOTween.Sequence();
         Tweener ani1 = transform.DOScale(Vector3.one * 1.2f, time);
         Tweener ani2 = transform.DOScale(Vector3.one, time / 2);
         Tweener ani3 = transform.DOScale(Vector3.zero, 0.3f);

@@ -20,12 +20,12 @@ public class ShowStage : MonoBehaviour
         image[0].gameObject.SetActive(false);
         image[1].gameObject.SetActive(false);
         image[2].gameObject.SetActive(false);
-        // Below 10, slot 0 is shown but keeps whatever sprite it had, while slot 1 holds the
-        // digit.
+        // Below 10, slot 0 shows a leading 0 and slot 1 holds the digit.
         if(index < 10)
         {
             image[0].gameObject.SetActive(true);
             image[1].gameObject.SetActive(true);
+            image[0].sprite = sprite[0];
             image[1].sprite = sprite[index];
         }else if(index>=10 && index < 100)
         {

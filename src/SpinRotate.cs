@@ -61,8 +61,8 @@ public class SpinRotate : MonoBehaviour {
             bonusGet.SetActive(true);
 
 			// Both silver boxes appear at fixed world spots, z 2.7 and 3.
-			Instantiate (boxSliver, new Vector3 (0, 0.8f, 2.7f), new Quaternion (0, 90, 0, 0));
-			Instantiate (boxSliver, new Vector3 (0, 0.8f, 3f), new Quaternion (0, 90, 0, 0));
+			Instantiate (boxSliver, new Vector3 (0, 0.8f, 2.7f), Quaternion.Euler (0, 90, 0));
+			Instantiate (boxSliver, new Vector3 (0, 0.8f, 3f), Quaternion.Euler (0, 90, 0));
 
 			// Hides every value label, then shows only the one for this prize.
 			for (int i = 0; i < value.Length; i++) {
@@ -77,7 +77,7 @@ public class SpinRotate : MonoBehaviour {
             image.sprite = sprite[1];
             bonusGet.SetActive(true);
 
-			Instantiate (diamond, new Vector3 (0, 0.8f, 3f), new Quaternion (0, 90, 0, 0));
+			Instantiate (diamond, new Vector3 (0, 0.8f, 3f), Quaternion.Euler (0, 90, 0));
 
 			for (int i = 0; i < value.Length; i++) {
 
@@ -104,7 +104,7 @@ public class SpinRotate : MonoBehaviour {
             image.sprite = sprite[3];
             bonusGet.SetActive(true);
 
-			Instantiate (egg, new Vector3 (0, 0.8f, 3f), new Quaternion (0, 90, 0, 0));
+			Instantiate (egg, new Vector3 (0, 0.8f, 3f), Quaternion.Euler (0, 90, 0));
 
 			for (int i = 0; i < value.Length; i++) {
 
@@ -117,8 +117,8 @@ public class SpinRotate : MonoBehaviour {
             image.sprite = sprite[4];
             bonusGet.SetActive(true);
 
-			Instantiate (boxWood, new Vector3 (0, 0.8f, 2.7f), new Quaternion (0, 90, 0, 0));
-			Instantiate (boxWood, new Vector3 (0, 0.8f, 3f), new Quaternion (0, 90, 0, 0));
+			Instantiate (boxWood, new Vector3 (0, 0.8f, 2.7f), Quaternion.Euler (0, 90, 0));
+			Instantiate (boxWood, new Vector3 (0, 0.8f, 3f), Quaternion.Euler (0, 90, 0));
 
 			for (int i = 0; i < value.Length; i++) {
 

@@ -47,8 +47,9 @@ public class SystemPorting
 	/// 20000 or 30000 plus the stage number, e.g. winning stage 5 sends 30005.
 	/// </summary>
 	private static void sendMesseageToAndroid(int msg){
-		AndroidJavaClass c = new AndroidJavaClass(androidPkg);
-		c.CallStatic("saveParam",msg);
+		using (AndroidJavaClass c = new AndroidJavaClass(androidPkg)) {
+			c.CallStatic("saveParam",msg);
+		}
 	}
 
 

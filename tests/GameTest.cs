@@ -45,7 +45,7 @@ public abstract class GameTest : IDisposable
     protected void Saved(params (string key, int value)[] values)
     {
         var now = DateTime.Now;
-        var all = new (string, int)[] { ("Year", now.Year), ("Day", now.DayOfYear), ("Daily", 1), ("Daily1", 1), ("BonusDay", now.Day), ("BonusHour", now.Hour),
+        var all = new (string, int)[] { ("Year", now.Year), ("Day", now.DayOfYear), ("Daily", 1), ("Daily1", 1), ("BonusDay", (now - DateTime.MinValue).Days), ("BonusHour", now.Hour),
             ("Gold", 100), ("Diamond", 20), ("Exp", 50), ("Energy", 50), ("Attack", 1), ("Bonus", 50),
             ("ToolAll", 1), ("ToolBarrier", 1), ("ToolTime", 1), ("ToolMeteor", 1), ("EnterGame", 1) }
             .Where(d => !values.Any(v => v.key == d.Item1)).Concat(values);

@@ -63,7 +63,7 @@ public class JobTests : GameTest
         Start();
         var light = Of("TitleLight").eulerAngles.z;
         Assert.True(Shown("Red"));
-        Run("click MainMore", "click Like", "click Share", "key Escape");
+        Run("click MainMore", "click Like", "click Share", "key Escape", "key Escape", "key Escape");
         Assert.False(Shown("Red"));
         Assert.NotEqual(light, Of("TitleLight").eulerAngles.z);
         Assert.Equal("7 0 1 2", Requests);
@@ -140,6 +140,7 @@ public class JobTests : GameTest
         Assert.True(Shown("ADPanel"));
         Run("release");
         Assert.Equal((4, 1), (Coins().Count, Pref("Gold")));
+        Assert.Equal(10 - 4, Component<Shooter>("Shooter").goldPool.Count);
     }
 
     [Fact]
@@ -155,6 +156,7 @@ public class JobTests : GameTest
         Assert.True(Shown("HitEffect(Clone)") && MonsterIn(1).GetComponent<AudioSource>().enabled);
         Run("press Shoot", "wait 0.1", "release", "hit 1");
         Assert.Equal("0/5", Label(1));
+        Assert.True(MonsterIn(1).GetComponent<AudioSource>() is { enabled: true, clip.name: "MonsterDied" });
         Run("wait 0.55");
         Assert.Equal((60, 60), (Pref("Energy"), Pref("Exp")));
         Run("wait 0.1");
@@ -271,17 +273,23 @@ public class JobTests : GameTest
     {
         Saved(("Energy", 190));
         StartPlaying();
+        var light = Of("ShooterLight");
         Run("key D", "wait 0.1");
+        var scale = light.localScale;
         Assert.Equal(0, Pref("Energy"));
         Assert.True(Shown("BombGet(Clone)") && Shown("BombShooter") && !Shown("Shooter") && !Shown("ShooterPos"));
         Run("wait 0.5");
         Assert.Equal(0f, Fill("EnergyBar"));
+        Assert.Equal(scale, light.localScale);
         Run("click BombShoot", "wait 0.5");
         Assert.True(Shown("Explosion(Clone)"));
         Run("bomb 1");
         Assert.Equal("2/5", Label(1));
         Run("wait 0.6");
         Assert.True(Shown("Shooter") && Shown("ShooterPos") && !Shown("BombShooter"));
+        scale = light.localScale;
+        Run("wait 0.2");
+        Assert.NotEqual(scale, light.localScale);
     }
 
     [Fact]
@@ -314,10 +322,10 @@ public class JobTests : GameTest
     [Fact]
     public void Job14_Attributes_DiamondsBuyAttackBonusAndLuckyUpToTwentyTimes()
     {
-        Saved(("Diamond", 100), ("AttackBuy", 19));
+        Saved(("Diamond", 100), ("AttackBuy", 19), ("Bonus", 95));
         StartPlaying();
         Run("click ShowAttributesPanel");
-        Assert.Equal("001", Digits("AttackDigit", 0, 2));
+        Assert.Equal(("001", "95", false), (Digits("AttackDigit", 0, 2), Digits("BonusDigit", 1, 2), Shown("BonusDigit0")));
         Assert.Equal(0.02f, Fill("AttackSlider"), 3);
         Run("click UpGrade", "toggle Attack", "click AttributesBuy");
         Assert.Equal((80, 2, 20), (Pref("Diamond"), Pref("Attack"), Pref("AttackBuy")));
@@ -327,14 +335,15 @@ public class JobTests : GameTest
         Assert.Equal((80, 2), (Pref("Diamond"), Pref("Attack")));
         Assert.True(Shown("ShopPanel"));
         Run("click ShopExit", "wait 0.5", "toggle Bonus", "click AttributesBuy", "toggle Lucky", "click AttributesBuy");
-        Assert.Equal((20, 55, 5), (Pref("Diamond"), Pref("Bonus"), Pref("Lucky")));
+        Assert.Equal((20, 100, 5), (Pref("Diamond"), Pref("Bonus"), Pref("Lucky")));
         Assert.False(Shown("ShopPanel"));
         Run("click AttributesBuy");
         Assert.Equal((20, 5), (Pref("Diamond"), Pref("Lucky")));
         Assert.True(Shown("ShopPanel"));
         Run("wait 1");
-        Assert.Equal(("002", "55", "005", "20"), (Digits("AttackDigit", 0, 2), Digits("BonusDigit", 1, 2), Digits("LuckyDigit", 0, 2), Digits("AttackBuy", 0, 1)));
-        Assert.Equal(0.22f, Fill("BonusSlider"), 3);
+        Assert.Equal(("002", "100", "005", "20"), (Digits("AttackDigit", 0, 2), Digits("BonusDigit", 0, 2), Digits("LuckyDigit", 0, 2), Digits("AttackBuy", 0, 1)));
+        Assert.Equal(Of("AttackDigit2").localPosition, Of("BonusDigit2").localPosition);
+        Assert.Equal(0.4f, Fill("BonusSlider"), 3);
     }
 
     [Fact]
