@@ -11,11 +11,11 @@ public class BombShooter : MonoBehaviour
     public GameObject explosion;
     public GameObject shooter;
     public GameObject bombLight;
-    private Vector3 orinigalPos;
+    private Vector3 originalPos;
     private void Awake()
     {
         // The start spot is saved once in Awake so every return goes to the same place.
-        orinigalPos = transform.position;
+        originalPos = transform.position;
     }
     private void OnEnable()
     {
@@ -44,7 +44,7 @@ public class BombShooter : MonoBehaviour
         Instantiate(explosion, bomb.transform.position, Quaternion.Euler(90f, 0f, 0f));
         bomb.transform.localPosition = new Vector3(0f, 0.0077f, 0.017f);
         // Turning this object off and the normal shooter on waits until the move back is done.
-        transform.DOMove(orinigalPos, 0.5f).OnComplete(ShowShooter);
+        transform.DOMove(originalPos, 0.5f).OnComplete(ShowShooter);
     }
     private void ShowShooter()
     {

@@ -9,7 +9,7 @@ using DG.Tweening;
 public class GoldRecover : MonoBehaviour {
 
 	private int second = 59;
-	private int munite = 4;
+	private int minute = 4;
 
 	public Image[] time;
 	public Image[] gold;
@@ -41,7 +41,7 @@ public class GoldRecover : MonoBehaviour {
 	void OnEnable(){
 		s.Kill (false);
 		second = 59;
-		munite = 4;
+		minute = 4;
 		tip.SetActive (false);
 		bonus.SetActive (false);
 
@@ -77,7 +77,7 @@ public class GoldRecover : MonoBehaviour {
 
 
 		// Only the units digit of minutes is drawn, which is enough while minutes start at 4.
-		time [1].sprite = timeSprite [munite % 10];
+		time [1].sprite = timeSprite [minute % 10];
 		time [2].sprite = timeSprite [second / 10];
 		time [3].sprite = timeSprite [second % 10];
 
@@ -91,13 +91,13 @@ public class GoldRecover : MonoBehaviour {
 
 		if (second > 0) {
 			second--;
-		} else if (munite > 0) {
+		} else if (minute > 0) {
 			second = 59;
-			munite--;
+			minute--;
 		} else {
 			tip.SetActive (true);
 			bonus.SetActive (true);
-			munite = 0;
+			minute = 0;
 			second = 0;
 			s.Kill (false);
 			goldRecover.enabled = false;

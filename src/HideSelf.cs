@@ -10,9 +10,9 @@ public class HideSelf : MonoBehaviour
         // Grows to full size over time, holds two seconds, shrinks in half of time, then
         // deactivates itself.
         s = DOTween.Sequence();
-        Tweener twenner1 = transform.DOScale(Vector3.one, time).SetEase(Ease.Linear);
+        Tweener tween1 = transform.DOScale(Vector3.one, time).SetEase(Ease.Linear);
         Tweener tween2 = transform.DOScale(Vector3.zero, time / 2).SetEase(Ease.Linear).OnComplete(Hide);
-        s.Append(twenner1);
+        s.Append(tween1);
         s.AppendInterval(2);
         s.Append(tween2);
     }

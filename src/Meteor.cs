@@ -23,7 +23,7 @@ public class Meteor : MonoBehaviour {
 
 	void OnEnable(){
 		s = DOTween.Sequence ();
-		ani = transform.DOMove (new Vector3 (0, 0, 3), 2).SetEase (Ease.InBack).OnComplete (Expolsion);
+		ani = transform.DOMove (new Vector3 (0, 0, 3), 2).SetEase (Ease.InBack).OnComplete (Explosion);
 		s.Append (ani);
 		s.AppendInterval (1).OnComplete (Hide);
 	}
@@ -33,7 +33,7 @@ public class Meteor : MonoBehaviour {
 		gameObject.SetActive (false);
 	}
 
-	void Expolsion(){
+	void Explosion(){
 		Instantiate (explosion, new Vector3 (0, 0, 3), Quaternion.identity);
 	}
 		

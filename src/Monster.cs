@@ -30,7 +30,7 @@ public class Monster : MonoBehaviour {
 
     private int x;
     private int giftBoxFall;
-    private int inrcease;
+    private int increase;
 
     public bool isDeath;
     private bool dropDiamond;
@@ -62,10 +62,10 @@ public class Monster : MonoBehaviour {
         giftBoxFall = Random.Range(0, 1000 + x);
         // Every 10 points of Lucky widens the drop windows. For example, Lucky 25 gives 2, so the
         // diamond window becomes 512..538 exclusive.
-        inrcease = PlayerPrefs.GetInt("Lucky") / 10;
+        increase = PlayerPrefs.GetInt("Lucky") / 10;
         // This is the same window as the gift[6] branch in ItemDrop. Deciding here lets the
         // diamond be shown above the monster before it dies.
-        if (giftBoxFall > 500 + inrcease * 6 && giftBoxFall < 525 + inrcease * 7) {
+        if (giftBoxFall > 500 + increase * 6 && giftBoxFall < 525 + increase * 7) {
             dropDiamond = true;
             GameObject diamonds = Instantiate(diamond);
             diamonds.transform.SetParent(this.transform);
@@ -287,25 +287,25 @@ public class Monster : MonoBehaviour {
         // The ranges are strict on both ends, so a roll of 0 or one exactly on a boundary drops
         // nothing. gift[6] can therefore drop twice when dropDiamond is also set.
         if (!PublicData.isPass) {
-            if (giftBoxFall > 0 && giftBoxFall < 100 + inrcease) {
+            if (giftBoxFall > 0 && giftBoxFall < 100 + increase) {
                 Instantiate(gift[0], new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(0.6f, 1f), Random.Range(2.6f, 2.9f)), Quaternion.identity);
             }
-            else if (giftBoxFall > 100 + inrcease && giftBoxFall < 200 + inrcease * 2) {
+            else if (giftBoxFall > 100 + increase && giftBoxFall < 200 + increase * 2) {
                 Instantiate(gift[1], new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(0.6f, 1f), Random.Range(2.6f, 2.9f)), Quaternion.identity);
             }
-            else if (giftBoxFall > 200 + inrcease * 2 && giftBoxFall < 300 + inrcease * 3) {
+            else if (giftBoxFall > 200 + increase * 2 && giftBoxFall < 300 + increase * 3) {
                 Instantiate(gift[2], new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(0.6f, 1f), Random.Range(2.6f, 2.9f)), Quaternion.identity);
             }
-            else if (giftBoxFall > 300 + inrcease * 3 && giftBoxFall < 400 + inrcease * 4) {
+            else if (giftBoxFall > 300 + increase * 3 && giftBoxFall < 400 + increase * 4) {
                 Instantiate(gift[3], new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(0.6f, 1f), Random.Range(2.6f, 2.9f)), Quaternion.identity);
             }
-            else if (giftBoxFall > 400 + inrcease * 4 && giftBoxFall < 450 + inrcease * 5) {
+            else if (giftBoxFall > 400 + increase * 4 && giftBoxFall < 450 + increase * 5) {
                 Instantiate(gift[4], new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(0.6f, 1f), Random.Range(2.6f, 2.9f)), Quaternion.identity);
             }
-            else if (giftBoxFall > 450 + inrcease * 5 && giftBoxFall < 500 + inrcease * 6) {
+            else if (giftBoxFall > 450 + increase * 5 && giftBoxFall < 500 + increase * 6) {
                 Instantiate(gift[5], new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(0.6f, 1f), Random.Range(2.6f, 2.9f)), Quaternion.identity);
             }
-            else if (giftBoxFall > 500 + inrcease * 6 && giftBoxFall < 525 + inrcease * 7) {
+            else if (giftBoxFall > 500 + increase * 6 && giftBoxFall < 525 + increase * 7) {
                 Instantiate(gift[6], new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(0.6f, 1f), Random.Range(2.6f, 2.9f)), Quaternion.identity);
             }
         }

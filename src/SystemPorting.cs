@@ -8,45 +8,45 @@ public class SystemPorting
 	private static string androidPkg = "ding.free.coin.dozer.game.Game";
 
 	public static void openMore() {
-		sendMesseageToAndroid(7);
+		sendMessageToAndroid(7);
 	}
 	public static void openShare() {
-		sendMesseageToAndroid(1);
+		sendMessageToAndroid(1);
 	}
 
 	public static void openGood(){
-		sendMesseageToAndroid(0);
+		sendMessageToAndroid(0);
 	}
 
 	public static void openExitDialog(){
-		sendMesseageToAndroid(2);
+		sendMessageToAndroid(2);
 	}
 
 	public static void openVideoAd(){
-		sendMesseageToAndroid(8);
+		sendMessageToAndroid(8);
 	}
 
 	public static void openFullScreenAd(){
-		sendMesseageToAndroid(3);
+		sendMessageToAndroid(3);
 	}
 
 	public static void openRateDialog(){
-		sendMesseageToAndroid(6);
+		sendMessageToAndroid(6);
 	}
 
 	public static void enterStage(int stage){
-		sendMesseageToAndroid(20000+stage);
+		sendMessageToAndroid(20000+stage);
 	}
 
 	public static void winStage(int stage){
-		sendMesseageToAndroid(30000+stage);
+		sendMessageToAndroid(30000+stage);
 	}
 
 	/// <summary>
 	/// Every request is one int code passed to the host class's static saveParam; stage events send
 	/// 20000 or 30000 plus the stage number, e.g. winning stage 5 sends 30005.
 	/// </summary>
-	private static void sendMesseageToAndroid(int msg){
+	private static void sendMessageToAndroid(int msg){
 		using (AndroidJavaClass c = new AndroidJavaClass(androidPkg)) {
 			c.CallStatic("saveParam",msg);
 		}
