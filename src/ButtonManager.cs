@@ -309,7 +309,7 @@ public class ButtonManager : MonoBehaviour
             if (PlayerPrefs.GetInt("ToolAll") > 0)
             {
                 PlayerPrefs.SetInt("ToolAll", PlayerPrefs.GetInt("ToolAll") - 1);
-                pushCube.gameObject.GetComponent<PushCubeAni>().All();
+                pushCube.All();
                 PublicData.AllCD = false;
                 showTool.ShowToolAll();
             }
@@ -604,7 +604,7 @@ public class ButtonManager : MonoBehaviour
     public void AttributesShopExit()
     {
         clickSound.SetActive(true);
-        attributesShopBg.gameObject.GetComponent<PanelAni2>().MoveOut();
+        attributesShopBg.MoveOut();
     }
 
     /// <summary>

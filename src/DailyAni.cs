@@ -231,7 +231,7 @@ public class DailyAni : MonoBehaviour
 			if (!mark [0].activeSelf) {
 				// Flying coins start at the tapped day's world position. SetParent keeps that
 				// world position while placing them under parent.
-				GameObject temp = (GameObject)Instantiate (dailyGoldGet [0], day [0].transform.position, Quaternion.identity);
+				GameObject temp = Instantiate (dailyGoldGet [0], day [0].transform.position, Quaternion.identity);
 				temp.transform.SetParent (parent);
 				temp.transform.localScale = Vector3.one * 1.2f;
 				// The tick starts at 3x and shrinks to 1 over 0.5 s, so it looks stamped on.
@@ -249,7 +249,7 @@ public class DailyAni : MonoBehaviour
 			break;
 		case 2:
 			if (!mark [1].activeSelf) {
-				GameObject temp = (GameObject)Instantiate (dailyGoldGet [1], day [1].transform.position, Quaternion.identity);
+				GameObject temp = Instantiate (dailyGoldGet [1], day [1].transform.position, Quaternion.identity);
 				temp.transform.SetParent (parent);
 				temp.transform.localScale = Vector3.one * 1.2f;
 				mark [1].transform.localScale = Vector3.one * 3f;
@@ -265,7 +265,7 @@ public class DailyAni : MonoBehaviour
 			break;
 		case 3:
 			if (!mark [2].activeSelf) {
-				GameObject temp = (GameObject)Instantiate (dailyGoldGet [2], day [2].transform.position, Quaternion.identity);
+				GameObject temp = Instantiate (dailyGoldGet [2], day [2].transform.position, Quaternion.identity);
 				temp.transform.SetParent (parent);
 				temp.transform.localScale = Vector3.one * 1.2f;
 				mark [2].transform.localScale = Vector3.one * 3f;
@@ -281,7 +281,7 @@ public class DailyAni : MonoBehaviour
 			break;
 		case 4:
 			if (!mark [3].activeSelf) {
-				GameObject temp = (GameObject)Instantiate (dailyGoldGet [3], day [3].transform.position, Quaternion.identity);
+				GameObject temp = Instantiate (dailyGoldGet [3], day [3].transform.position, Quaternion.identity);
 				temp.transform.SetParent (parent);
 				temp.transform.localScale = Vector3.one * 1.2f;
 				mark [3].transform.localScale = Vector3.one * 3f;
@@ -297,7 +297,7 @@ public class DailyAni : MonoBehaviour
 			break;
 		case 5:
 			if (!mark [4].activeSelf) {
-				GameObject temp = (GameObject)Instantiate (dailyGoldGet [4], day [4].transform.position, Quaternion.identity);
+				GameObject temp = Instantiate (dailyGoldGet [4], day [4].transform.position, Quaternion.identity);
 				temp.transform.SetParent (parent);
 				temp.transform.localScale = Vector3.one * 1.2f;
 				mark [4].transform.localScale = Vector3.one * 3f;
@@ -313,7 +313,7 @@ public class DailyAni : MonoBehaviour
 			break;
 		case 6:
 			if (!mark [5].activeSelf) {
-				GameObject temp = (GameObject)Instantiate (dailyGoldGet [5], day [5].transform.position, Quaternion.identity);
+				GameObject temp = Instantiate (dailyGoldGet [5], day [5].transform.position, Quaternion.identity);
 				temp.transform.SetParent (parent);
 				temp.transform.localScale = Vector3.one * 1.2f;
 				mark [5].transform.localScale = Vector3.one * 3f;
@@ -329,7 +329,7 @@ public class DailyAni : MonoBehaviour
 			break;
 		case 7:
 			if (!mark [6].activeSelf) {
-				GameObject temp = (GameObject)Instantiate (dailyGoldGet [6], day [6].transform.position, Quaternion.identity);
+				GameObject temp = Instantiate (dailyGoldGet [6], day [6].transform.position, Quaternion.identity);
 				temp.transform.SetParent (parent);
 				temp.transform.localScale = Vector3.one * 1.2f;
 				mark [6].transform.localScale = Vector3.one * 3f;

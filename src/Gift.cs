@@ -27,7 +27,7 @@ public class Gift : MonoBehaviour
 
 	void Gift5 ()
 	{
-		GameObject g = Instantiate (BoxGet [0]) as GameObject;
+		GameObject g = Instantiate (BoxGet [0]);
 		// Needs an object tagged "UI" in the scene. The box is placed at that object's centre, at
 		// scale 1.
 		g.transform.parent = GameObject.FindGameObjectWithTag ("UI").transform;
@@ -37,7 +37,7 @@ public class Gift : MonoBehaviour
 
 	void Gift6 ()
 	{
-		GameObject g = Instantiate (BoxGet [1]) as GameObject;
+		GameObject g = Instantiate (BoxGet [1]);
 		g.transform.parent = GameObject.FindGameObjectWithTag ("UI").transform;
 		g.transform.localScale = Vector3.one;
 		g.transform.localPosition = new Vector3 (0, 0, 0);
@@ -45,7 +45,7 @@ public class Gift : MonoBehaviour
 
 	void Gift7 ()
 	{
-		GameObject g = Instantiate (BoxGet [2]) as GameObject;
+		GameObject g = Instantiate (BoxGet [2]);
 		g.transform.parent = GameObject.FindGameObjectWithTag ("UI").transform;
 		g.transform.localScale = Vector3.one;
 		g.transform.localPosition = new Vector3 (0, 0, 0);
@@ -53,7 +53,7 @@ public class Gift : MonoBehaviour
 
 	void Gift8 ()
 	{
-		GameObject g = Instantiate (BoxGet [3]) as GameObject;
+		GameObject g = Instantiate (BoxGet [3]);
 		g.transform.parent = GameObject.FindGameObjectWithTag ("UI").transform;
 		g.transform.localScale = Vector3.one;
 		g.transform.localPosition = new Vector3 (0, 0, 0);

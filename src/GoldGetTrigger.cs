@@ -95,7 +95,7 @@ public class GoldGetTrigger : MonoBehaviour {
 				GameObject.Destroy (col.gameObject);
 			} else if (y == 2) {
 				PublicData.AddGold (y * 5);
-				GameObject choose = (GameObject)GameObject.Instantiate (giftGet);
+				GameObject choose = GameObject.Instantiate (giftGet);
 				choose.transform.SetParent (UI);
 				choose.transform.localScale = Vector3.one;
 				choose.transform.localPosition = new Vector3 (-400, 80, 0);
@@ -104,7 +104,7 @@ public class GoldGetTrigger : MonoBehaviour {
 				GameObject.Destroy (col.gameObject);
 			} else if (y == 3) {
 				PublicData.AddGold (y * 5);
-				GameObject choose = (GameObject)GameObject.Instantiate (giftGet);
+				GameObject choose = GameObject.Instantiate (giftGet);
 				choose.transform.SetParent (UI);
 				choose.transform.localScale = Vector3.one;
 				choose.transform.localPosition = new Vector3 (-400, 80, 0);
@@ -113,7 +113,7 @@ public class GoldGetTrigger : MonoBehaviour {
 				GameObject.Destroy (col.gameObject);
 			} else if (y == 4) {
 				PublicData.AddGold (y * 5);
-				GameObject choose = (GameObject)GameObject.Instantiate (giftGet);
+				GameObject choose = GameObject.Instantiate (giftGet);
 				choose.transform.SetParent (UI);
 				choose.transform.localScale = Vector3.one;
 				choose.transform.localPosition = new Vector3 (-400, 80, 0);
@@ -122,7 +122,7 @@ public class GoldGetTrigger : MonoBehaviour {
 				GameObject.Destroy (col.gameObject);
 			} else if (y == 5) {
 				PublicData.AddGold (y * 5);
-				GameObject choose = (GameObject)GameObject.Instantiate (giftGet);
+				GameObject choose = GameObject.Instantiate (giftGet);
 				choose.transform.SetParent (UI);
 				choose.transform.localScale = Vector3.one;
 				choose.transform.localPosition = new Vector3 (-400, 80, 0);
@@ -131,7 +131,7 @@ public class GoldGetTrigger : MonoBehaviour {
 				GameObject.Destroy (col.gameObject);
 			} else if (y == 6) {
 				PublicData.AddGold (y * 5);
-				GameObject choose = (GameObject)GameObject.Instantiate (giftGet);
+				GameObject choose = GameObject.Instantiate (giftGet);
 				choose.transform.SetParent (UI);
 				choose.transform.localScale = Vector3.one;
 				choose.transform.localPosition = new Vector3 (-400, 80, 0);
@@ -139,7 +139,7 @@ public class GoldGetTrigger : MonoBehaviour {
 				choose.SetActive (true);
 				GameObject.Destroy (col.gameObject);
 			} else if (y == 7) {
-				GameObject choose = (GameObject)GameObject.Instantiate (diamondGet5);
+				GameObject choose = GameObject.Instantiate (diamondGet5);
 				choose.transform.SetParent (UI);
 				choose.transform.localScale = Vector3.one;
 				choose.transform.localPosition = new Vector3 (-400, 80, 0);
@@ -148,7 +148,7 @@ public class GoldGetTrigger : MonoBehaviour {
 				GameObject.Destroy (col.gameObject);
 				PublicData.AddDiamond (5);
 			} else if (y == 8) {
-				GameObject choose = (GameObject)GameObject.Instantiate (diamondGet10);
+				GameObject choose = GameObject.Instantiate (diamondGet10);
 				choose.transform.SetParent (UI);
 				choose.transform.localScale = Vector3.one;
 				choose.transform.localPosition = new Vector3 (-400, 80, 0);

@@ -7,7 +7,7 @@ public class GoldLight : MonoBehaviour
     Image image;
     void OnEnable()
     {
-        this.image = base.GetComponent<Image>();
+        image = GetComponent<Image>();
         image.DOFade(0, 0.5f).SetEase(Ease.Linear).OnComplete(Hide);
     }
     void OnDisable()

@@ -43,7 +43,7 @@ public class MonsterSpawn : MonoBehaviour {
 			if (i == 0) {
 				// Slot 0 holds the boss, picked from the saved level index modulo 5 so the boss
 				// type cycles every five levels.
-				GameObject choose = (GameObject)GameObject.Instantiate (monster[PlayerPrefs.GetInt("Index") % 5]);
+				GameObject choose = GameObject.Instantiate (monster[PlayerPrefs.GetInt("Index") % 5]);
 				choose.GetComponent<Monster> ().isBoss = true;
 				choose.transform.SetParent (monsterPos[i].transform);
 				choose.transform.localPosition = Vector3.zero + new Vector3 (0, 1, 0);
@@ -59,7 +59,7 @@ public class MonsterSpawn : MonoBehaviour {
 
 			} else {
 				
-			    GameObject choose = (GameObject)GameObject.Instantiate (monster[i%5]);
+			    GameObject choose = GameObject.Instantiate (monster[i%5]);
 				choose.transform.SetParent (monsterPos[i].transform);
 				choose.transform.localPosition = Vector3.zero + new Vector3 (0, 1, 0);
 				choose.transform.DOLocalMoveY (0, 0.5f);
@@ -118,7 +118,7 @@ public class MonsterSpawn : MonoBehaviour {
 		for (int i = 0; i < monsterPos.Length; i++) {
 			if (monsterPos [i].transform.childCount == 0) {
 				
-				GameObject choose = (GameObject)GameObject.Instantiate (monster[x]);
+				GameObject choose = GameObject.Instantiate (monster[x]);
 				choose.transform.SetParent (monsterPos[i].transform);
 				choose.transform.localPosition = Vector3.zero + new Vector3 (0, 1, 0);
 				choose.transform.DOLocalMoveY (0, 0.5f);
