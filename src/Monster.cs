@@ -205,6 +205,8 @@ public class Monster : MonoBehaviour {
                             canShowDiedEffect = false;
                             Instantiate(bossDiedEffect, transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
                         }
+                        // A hit sound still on would keep the death clip out, so it is cut first.
+                        audioSource.enabled = false;
                         if (!audioSource.enabled) {
                             Sequence s = DOTween.Sequence();
                             audioSource.clip = died;
@@ -215,6 +217,8 @@ public class Monster : MonoBehaviour {
                         this.HPValue = 0;
                         ani.SetTrigger("Died");
                         this.text.text = HPValue + "/" + HPMax;
+                        // A hit sound still on would keep the death clip out, so it is cut first.
+                        audioSource.enabled = false;
                         if (!audioSource.enabled) {
                             Sequence s = DOTween.Sequence();
                             audioSource.clip = died;

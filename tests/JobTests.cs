@@ -285,6 +285,8 @@ public class JobTests : GameTest
         Assert.True(Shown("Explosion(Clone)"));
         Run("bomb 1");
         Assert.Equal("2/5", Label(1));
+        Run("bomb 1");
+        Assert.True(MonsterIn(1).GetComponent<AudioSource>() is { enabled: true, clip.name: "MonsterDied" });
         Run("wait 0.6");
         Assert.True(Shown("Shooter") && Shown("ShooterPos") && !Shown("BombShooter"));
         scale = light.localScale;
